@@ -1,0 +1,7 @@
+/// <summary>
+/// How an AI car drives.
+/// </summary>
+public enum AIFeature
+{
+	Normal
+}
