@@ -65,6 +65,7 @@ public class PlayerCreater : MonoBehaviour
         // PlayerInformation.UsingCarIndex must be a valid index into car_Prefabs.
         GameObject car = Instantiate(car_Prefabs[PlayerInformation.UsingCarIndex], position, Quaternion.identity) as GameObject;
         nowCar = car.GetComponent<Car>();
+        gameCamera.player = car.transform;
         nowCar.Initialize(false, PlayerManageSystem.myID, PlayerManageSystem.GetPlayerInfo(PlayerManageSystem.myID).name, 0, 100, AIFeature.Normal);
     }
 
