@@ -144,6 +144,7 @@ public class PlantAndStoneCreater : MonoBehaviour
 							RandomAngle(go);
 							RandomScale(1f, 1.5f, go);
 							transforms.Add(go.transform);
+							succee = true;
 							break;
 
 						case "Sandbeach":
