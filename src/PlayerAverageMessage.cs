@@ -70,7 +70,7 @@ public class PlayerAverageMessage : MonoBehaviour {
 	{
 		if (Localization.language == "English")
 		{
-			SetMessage("Great Job! Your Multiple is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("Great Job! Your Hits is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
 
 		}
 		else
@@ -84,7 +84,7 @@ public class PlayerAverageMessage : MonoBehaviour {
 	{
 		if (Localization.language == "English")
 		{
-			SetMessage("Great Job! Your Hits is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("Great Job! Your Multiple is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
 
 		}
 		else
