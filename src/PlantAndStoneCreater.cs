@@ -63,7 +63,7 @@ public class PlantAndStoneCreater : MonoBehaviour
 		while (transforms.Count < 100)
 		{
 			bool canInstantiate = true;
-			bool succee = false;
+			bool succeeded = false;
 
 			Vector3 v3 = position;
 			// The int overload excludes its max, so offsets run from -325 to 325 on each axis,
@@ -115,7 +115,7 @@ public class PlantAndStoneCreater : MonoBehaviour
 							}
 							RandomAngle(go);
 							transforms.Add(go.transform);
-							succee = true;
+							succeeded = true;
 							break;
 
 						case "Desert":
@@ -136,7 +136,7 @@ public class PlantAndStoneCreater : MonoBehaviour
 							}
 							RandomAngle(go);
 							transforms.Add(go.transform);
-							succee = true;
+							succeeded = true;
 							break;
 
 						case "Mountain":
@@ -144,7 +144,7 @@ public class PlantAndStoneCreater : MonoBehaviour
 							RandomAngle(go);
 							RandomScale(1f, 1.5f, go);
 							transforms.Add(go.transform);
-							succee = true;
+							succeeded = true;
 							break;
 
 						case "Sandbeach":
@@ -152,13 +152,13 @@ public class PlantAndStoneCreater : MonoBehaviour
 							RandomScale(1f, 1.4f, go);
 							RandomAngle(go);
 							transforms.Add(go.transform);
-							succee = true;
+							succeeded = true;
 							break;
 					}
 				}
 			}
 
-			if (!succee)
+			if (!succeeded)
 			{
 				nowFailureLoopCount++;
 				if (nowFailureLoopCount == maxFailureLoopCount)
