@@ -56,12 +56,12 @@ public class PlayerAverageMessage : MonoBehaviour {
 			// A count of 15 against an average of 10 gives 150 - 100 = 50%. A count below the
 			// average gives a negative value, and averageCount should be above zero to avoid
 			// dividing by zero.
-			SetMessage("Great Job! Your Kills is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("Great Job! Your Kills is " + count + ", Greater than the average " + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 		else
 		{
-			SetMessage("干得好！你的击杀数为" + count + "，比其他玩家的平均水平高出" + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("干得好！你的击杀数为" + count + "，比其他玩家的平均水平高出" + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 	}
@@ -70,12 +70,12 @@ public class PlayerAverageMessage : MonoBehaviour {
 	{
 		if (Localization.language == "English")
 		{
-			SetMessage("Great Job! Your Hits is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("Great Job! Your Hits is " + count + ", Greater than the average " + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 		else
 		{
-			SetMessage("干得好！你的连击数为" + count + "，比其他玩家的平均水平高出" + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("干得好！你的连击数为" + count + "，比其他玩家的平均水平高出" + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 	}
@@ -84,12 +84,12 @@ public class PlayerAverageMessage : MonoBehaviour {
 	{
 		if (Localization.language == "English")
 		{
-			SetMessage("Great Job! Your Multiple is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("Great Job! Your Multiple is " + count + ", Greater than the average " + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 		else
 		{
-			SetMessage("干得好！你的连杀数为" + count + "，比其他玩家的平均水平高出" + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("干得好！你的连杀数为" + count + "，比其他玩家的平均水平高出" + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 	}
@@ -98,12 +98,12 @@ public class PlayerAverageMessage : MonoBehaviour {
 	{
 		if (Localization.language == "English")
 		{
-			SetMessage("Great Job! Your Scores is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("Great Job! Your Scores is " + count + ", Greater than the average " + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 		else
 		{
-			SetMessage("干得好！你的得分为" + count + "，比其他玩家的平均水平高出" + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("干得好！你的得分为" + count + "，比其他玩家的平均水平高出" + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 	}
@@ -112,12 +112,12 @@ public class PlayerAverageMessage : MonoBehaviour {
 	{
 		if (Localization.language == "English")
 		{
-			SetMessage("Great Job! Your Damage is " + count + ", Greater than the average " + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("Great Job! Your Damage is " + count + ", Greater than the average " + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 
 		}
 		else
 		{
-			SetMessage("干得好！你对敌人造成" + count + "伤害，比其他玩家的平均水平高出" + (Mathf.RoundToInt(((float)count / averageCount) * 100) - 100) + "%");
+			SetMessage("干得好！你对敌人造成" + count + "伤害，比其他玩家的平均水平高出" + (Mathf.RoundToInt((count / averageCount) * 100) - 100) + "%");
 		}
 	}
 
