@@ -176,8 +176,7 @@ public class PlantAndStoneCreater : MonoBehaviour
 	void RandomAngle(GameObject go)
 	{
 		// 1 to 4 inclusive picks one of four yaw angles.
-		int a = Random.Range(1, 5);
-		switch (a)
+		switch (Random.Range(1, 5))
 		{
 			case 1:
 				go.transform.eulerAngles = new Vector3(0, 0, 0);
